@@ -19,7 +19,6 @@ namespace mSXdevtools.MSXLibrary
 		/// </summary>
 		public byte[] GetRLE(byte[] data)
 		{
-			bool restart;
 			int i;
 			byte count;
 			byte[] arrayReturn;
@@ -28,7 +27,6 @@ namespace mSXdevtools.MSXLibrary
 			ArrayList outputList = new ArrayList();
 			
 			// init
-			restart = false;
 			// count holds the equal neighbours seen so far, so the run length is count + 1.
 			count = 0;
 			i = 0;
@@ -118,22 +116,16 @@ namespace mSXdevtools.MSXLibrary
 		
 		public byte[] GetRLE_WB(byte[] data)
 		{
-			int i;
-			bool restart;
 			byte currentData, count;
-			int pos, posNoRepeat;
+			int pos;
 			byte[] arrayReturn;
 			
 			// lista de salida (variable)
 			ArrayList outputList = new ArrayList();
-			ArrayList noRepeat = new ArrayList();
 			
 			// init
-			restart = false;
 			count = 0;
-			i = 0;
 			pos = 0;
-			posNoRepeat = 0;
 			
 			do
 			{
