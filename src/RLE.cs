@@ -100,9 +100,9 @@ namespace mSXdevtools.MSXLibrary
 			outputList.Add(0);
 			
 			// lee la lista a un array
-			arrayReturn = new byte[outputList.Count - 1 + 1];
+			arrayReturn = new byte[outputList.Count];
 			
-			for (int j = 0, loopTo = outputList.Count - 1; j <= loopTo; j++)
+			for (int j = 0; j < outputList.Count; j++)
 			{
 				// The list holds both boxed ints and bytes, so each item goes through ToByte.
 				arrayReturn[j] = Conversions.ToByte(outputList[j]);
@@ -187,9 +187,9 @@ namespace mSXdevtools.MSXLibrary
 			outputList.Add(255);
 			
 			// lee la lista a un array
-			arrayReturn = new byte[outputList.Count - 1 + 1];
+			arrayReturn = new byte[outputList.Count];
 			
-			for (int j = 0, loopTo = outputList.Count - 1; j <= loopTo; j++)
+			for (int j = 0; j < outputList.Count; j++)
 			{
 				arrayReturn[j] = Conversions.ToByte(outputList[j]);
 			}
